@@ -254,12 +254,14 @@ public class AllGUI : MonoBehaviour {
 		
 		if(GlobalEngine.soundEnable==true)
 		{
+			PlayerPrefs.SetInt("Sound",1);
 			AudioListener.volume = 1;
 			GameObject.Find("Sound").GetComponent<UISprite>().spriteName = "sound11";
 			GameObject.Find("Sound").GetComponent<UIButton>().normalSprite = "sound11";
 		}
 		else
 		{
+			PlayerPrefs.SetInt("Sound",0);
 			AudioListener.volume = 0;
 			GameObject.Find("Sound").GetComponent<UISprite>().spriteName = "sound11";
 			GameObject.Find("Sound").GetComponent<UIButton>().normalSprite = "sound11";
@@ -366,8 +368,6 @@ public class AllGUI : MonoBehaviour {
 	
 	public void SelectLevel(GameObject obj)
 	{
-		GlobalEngine.gameState = GlobalEngine.GameState.missionbriefing;
-		
 		// The button object's name must be the level number as a plain integer, for example "7".
 		// Any other name makes Convert.ToInt32 throw a FormatException.
 		sellevel = System.Convert.ToInt32(obj.name);
@@ -375,6 +375,8 @@ public class AllGUI : MonoBehaviour {
 		// A locked level returns before any panel moves or any briefing text is set.
 		if(sellevel>GlobalEngine.maxLevel)
 		return;
+		
+		GlobalEngine.gameState = GlobalEngine.GameState.missionbriefing;
 		
 		GameObject.Find("SelectLevel").GetComponent<SpringPanel>().target = new Vector3(-2000,0,0);
 		GameObject.Find("SelectLevel").GetComponent<SpringPanel>().enabled = true;

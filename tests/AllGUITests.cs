@@ -67,4 +67,36 @@ public class AllGUITests {
 		Assert.Contains("MoPub showBanner", log.ToString());
 		Assert.DoesNotContain("MoPub showAd", log.ToString());
 	}
+	
+	[Fact]
+	public void SoundToggleSetsVolumeAndIsSavedAcrossRestart()
+	{
+		Start();
+		Run("SettingSound");
+		Assert.False(GlobalEngine.soundEnable);
+		Assert.Equal(0, AudioListener.volume);
+		
+		Program.Start(prefsPath);
+		Assert.False(GlobalEngine.soundEnable);
+		Assert.Equal(0, AudioListener.volume);
+		
+		Run("SettingSound");
+		Assert.True(GlobalEngine.soundEnable);
+		Assert.Equal(1, AudioListener.volume);
+	}
+	
+	[Fact]
+	public void LockedLevelMovesNothingAndOneEscapeGoesBack()
+	{
+		Start();
+		Run("PressedPlayMainMenu", "PressedNextPlayerSelection", "SelectLevel 2");
+		Assert.Equal(GlobalEngine.GameState.levelselect, GlobalEngine.gameState);
+		Assert.Equal(center, At("SelectLevel"));
+		Assert.Equal(right, At("MissionBriefing"));
+		Assert.Null(Get<UILabel>("MissionBriefing/Container/MissionBG/Label").text);
+		
+		Run("Escape");
+		Assert.Equal(center, At("PlayerSelection"));
+		Assert.Equal(right, At("SelectLevel"));
+	}
 }
