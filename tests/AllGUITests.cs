@@ -47,20 +47,20 @@ public class AllGUITests {
 		return GameObject.Find(path).transform.position;
 	}
 	
+	static void AssertLoadsUnfrozen(string button, string scene)
+	{
+		Time.timeScale = 0;
+		Run(button);
+		Assert.Equal(scene, Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
+	}
+	
 	static void AssertReplayAndMenu(string replay, string menu)
 	{
-		string scene = Application.loadedLevelName;
 		GameObject player = GameObject.Find("Player");
-		Time.timeScale = 0;
-		Run(replay);
-		Assert.Equal(scene, Application.loadedLevelName);
+		AssertLoadsUnfrozen(replay, Application.loadedLevelName);
 		Assert.NotSame(player, GameObject.Find("Player"));
-		Assert.Equal(1, Time.timeScale);
-		
-		Time.timeScale = 0;
-		Run(menu);
-		Assert.Equal("main menu", Application.loadedLevelName);
-		Assert.Equal(1, Time.timeScale);
+		AssertLoadsUnfrozen(menu, "main menu");
 	}
 	
 	static void AssertGameResumed()
@@ -198,10 +198,7 @@ public class AllGUITests {
 		
 		Run("SelectLevel 1");
 		Assert.Equal(5f, allGUI.delayTime);
-		Time.timeScale = 0;
-		Run("PressedPlayMissionBriefing MissionBriefing");
-		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.Equal(1, Time.timeScale);
+		AssertLoadsUnfrozen("PressedPlayMissionBriefing MissionBriefing", "Loading");
 	}
 	
 	[Fact]
@@ -289,10 +286,7 @@ public class AllGUITests {
 		Assert.True(Get<AudioSource>("Music Audio").isPlaying);
 		AssertGameResumed();
 		
-		Time.timeScale = 0;
-		Run("PressedYesExitGame1");
-		Assert.Equal("main menu", Application.loadedLevelName);
-		Assert.Equal(1, Time.timeScale);
+		AssertLoadsUnfrozen("PressedYesExitGame1", "main menu");
 	}
 	
 	[Fact]
@@ -359,9 +353,7 @@ public class AllGUITests {
 		
 		Run("StopTypingSound");
 		Assert.False(Get<AudioSource>("Main Camera/Music Audio").isPlaying);
-		Run("PressedRealGamePlayMissionBriefing");
-		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.Equal(1, Time.timeScale);
+		AssertLoadsUnfrozen("PressedRealGamePlayMissionBriefing", "Loading");
 		
 		Run("load Level15");
 		GameObject player = GameObject.Find("Player");
