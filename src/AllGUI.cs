@@ -39,10 +39,11 @@ public class AllGUI : MonoBehaviour {
         
         }
          // IsBack is static, so it keeps its value across scene loads. The play and back buttons
-         // set it, and the next scene's Start then shows the end-of-game interstitial.
+         // set it, and the next scene's Start then shows the end-of-game interstitial once.
          if (IsBack == true)
         {
              MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
+             IsBack = false;
         }
         
 		// Every scene using this script needs an object named "Music Audio". If it is missing,
@@ -316,7 +317,6 @@ public class AllGUI : MonoBehaviour {
 		
 		GameObject.Find("Exit Game").GetComponent<SpringPanel>().target = new Vector3(0,0,0);
 		GameObject.Find("Exit Game").GetComponent<SpringPanel>().enabled = true;
-        MoPubAds.showAd(MoPubAds._interstitialOnExit);
 	}
 	public void PressedPlayMainMenu()
 	{
