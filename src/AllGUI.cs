@@ -3,7 +3,7 @@ using System.Collections;
 
 public class AllGUI : MonoBehaviour {
 	
-	GameObject auidoListen;
+	GameObject musicAudio;
 	public float delayTime;
 	
 	public GameObject gamePlayPanel;
@@ -48,7 +48,7 @@ public class AllGUI : MonoBehaviour {
         
 		// Every scene using this script needs an object named "Music Audio". If it is missing,
 		// Find returns null and this line throws.
-		auidoListen = GameObject.Find("Music Audio").gameObject;
+		musicAudio = GameObject.Find("Music Audio").gameObject;
 		
 		if(Application.loadedLevelName == "main menu")
 		{
@@ -281,14 +281,14 @@ public class AllGUI : MonoBehaviour {
 			// The music choice is saved under "Music". Turning it off disables the music object's
 			// AudioSource component rather than changing its volume.
 			PlayerPrefs.SetInt("Music",1);
-			auidoListen.audio.enabled = true;
+			musicAudio.audio.enabled = true;
 		}
 		else
 		{
 			GameObject.Find("MainMenuBG/Music").GetComponent<UISprite>().spriteName = "btn_music_pressed";
 			GameObject.Find("MainMenuBG/Music").GetComponent<UIButton>().normalSprite = "btn_music_pressed";
 			PlayerPrefs.SetInt("Music",0);
-			auidoListen.audio.enabled = false;
+			musicAudio.audio.enabled = false;
 		}
 	}
 	
